@@ -118,7 +118,7 @@ public class UIEndGame : UICommScreen
             _gl.ClearStage();
             // Which menu appears depends on the mode, and it must be read before the partner is
             // reset below.
-            _ui.ShowScreen(!_gl.multiplayer ? UIScreenEnum.MainMenu : UIScreenEnum.DoubleMainMenu);
+            _ui.ShowScreen(!_gl.multiplayer ? UIScreenEnum.Menu : UIScreenEnum.Multiplayer);
 
             // If multiplayer mode, reset partner since we are closing this game entirely
             if (_gl.multiplayer)

@@ -130,7 +130,7 @@ public class UITopScores : UICommScreen {
   }
 
   private void _fetchList() {
-    _comm.FetchMPGames(this, GameLogic.GetInstance().id);
+    _comm.FetchHighScores(this, GameLogic.GetInstance().sessionID, _currentType);
     _lock(true);
     _showHideList(false);
   }
