@@ -96,17 +96,23 @@ public static class Play
 
 	public static string Text(string path) { return Get<Text>(path).text; }
 
-	public static string Screen { get { return UIGeneral.GetInstance().GetCurrentCG().name; } }
+	public static string Screen { get { CanvasGroup cg = UIGeneral.GetInstance().GetCurrentCG(); return cg == null ? "" : cg.name; } }
 
 	public static bool Shown(string screen) { return Get<CanvasGroup>("UI/" + screen).interactable; }
 
 	public static string Message { get { return Text("UI/Information/Message"); } }
 
+	/// <summary>Until the screen that sent a request has its answer and is unlocked (the Wait dialog is gone).</summary>
+	public static void Answered()
+	{
+		Until(() => !Shown("Wait"), 15);
+	}
+
 	/// <summary>Back to Landing with no game, popup or request pending.</summary>
 	public static void Reset()
 	{
 		GameLogic gl = GameLogic.GetInstance();
-		Until(() => !gl.comm.IsRequestPending() && !gl.comm.ready, 15);
+		Answered();
 		foreach (MonoBehaviour b in new MonoBehaviour[] { gl, Get<UIPause>("UI/Pause"), Get<UIEndGame>("UI/EndGame") })
 			b.StopAllCoroutines();
 		gl.Resume();
