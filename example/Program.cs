@@ -30,11 +30,16 @@ public static class Program
 
 		Scene.Load(relayPort);
 		Stopwatch clock = Stopwatch.StartNew();
+		string screen = null;
 		for (long frame = 1; !Host.quitRequested; frame++)
 		{
 			string tap;
 			while (taps.TryDequeue(out tap)) _tap(tap.Trim());
 			Host.Frame();
+			// The screen the player sees now, printed on each change.
+			CanvasGroup current = UIGeneral.GetInstance().GetCurrentCG();
+			if (current != null && current.name != screen)
+				Console.WriteLine("[" + (screen = current.name) + "]");
 			int wait = (int)(frame * 1000 / 60 - clock.ElapsedMilliseconds);
 			if (wait > 0) Thread.Sleep(wait);
 		}
