@@ -52,6 +52,9 @@ namespace BasketServer {
 
 		public int DelayMs { get; set; }
 
+		/// <summary>While not 0, every request is answered with this HTTP status and no body (a failing server).</summary>
+		public int ErrorStatus { get; set; }
+
 		public IList<string[]> Matches {
 			get {
 				lock (_lock) {
@@ -110,6 +113,11 @@ namespace BasketServer {
 				int delay = DelayMs;
 				if (delay > 0)
 					await Task.Delay(delay);
+				if (ErrorStatus != 0) {
+					context.Response.StatusCode = ErrorStatus;
+					context.Response.Close();
+					return;
+				}
 				JsonObject answer;
 				lock (_lock) {
 					answer = _answer(context.Request.Url.AbsolutePath, context.Request.QueryString);
