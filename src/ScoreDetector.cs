@@ -156,8 +156,10 @@ public class ScoreDetector : MonoBehaviour
 
 	private void _basket(GameObject ball)
 	{
-		// This throw scored: its contact is no miss, or its first contact is yet to come.
-		if (!_pendingContacts.Remove(ball) && !_scoredBeforeContact.Contains(ball))
+		// This throw scored: its contact is no miss, or its first contact is yet to come. Only a throw
+		// still before its first contact is marked: a late basket must not excuse the next throw's miss.
+		BallCollision status = ball.GetComponent<BallCollision>();
+		if (!_pendingContacts.Remove(ball) && status != null && status.thrown && !_scoredBeforeContact.Contains(ball))
 			_scoredBeforeContact.Add(ball);
 
 		_successionList.Add(ball);
