@@ -52,7 +52,11 @@ namespace BasketServer {
 				} catch (Exception) {
 					return;
 				}
-				Client client = new Client { Tcp = tcp };
+				// Known at once, in the order of connecting: a client that connected first hears of those after it.
+				Client client = new Client { Tcp = tcp, Writer = new StreamWriter(tcp.GetStream(), new UTF8Encoding(false)) };
+				lock (_lock) {
+					_clients.Add(client);
+				}
 				_ = Task.Run(() => _serve(client));
 			}
 		}
@@ -60,10 +64,6 @@ namespace BasketServer {
 		void _serve(Client client) {
 			try {
 				NetworkStream stream = client.Tcp.GetStream();
-				client.Writer = new StreamWriter(stream, new UTF8Encoding(false));
-				lock (_lock) {
-					_clients.Add(client);
-				}
 				StreamReader reader = new StreamReader(stream, new UTF8Encoding(false));
 				string line;
 				while ((line = reader.ReadLine()) != null)
