@@ -98,7 +98,7 @@ public static class Play
 
 	public static string Screen { get { CanvasGroup cg = UIGeneral.GetInstance().GetCurrentCG(); return cg == null ? "" : cg.name; } }
 
-	public static bool Shown(string screen) { return Get<CanvasGroup>("UI/" + screen).interactable; }
+	public static bool Shown(string screen) { CanvasGroup cg = Get<CanvasGroup>("UI/" + screen); return cg.interactable && cg.blocksRaycasts; }
 
 	public static string Message { get { return Text("UI/Information/Message"); } }
 

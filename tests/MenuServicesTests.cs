@@ -240,7 +240,7 @@ public class MenuServicesTests : GameTest, IDisposable
 			Assert.False(Play.Shown("Multiplayer"));
 			Assert.Equal("INVITE " + email + " Domaćin", partner.Expect("INVITE"));
 			partner.Send("ACCEPT " + email);
-			Play.Until(() => Gl.activeGame);
+			Play.Until(() => Gl.activeGame && Play.Get<LevelTimer>("Game").enabled);
 			Assert.True(Gl.multiplayer);
 			Assert.True(Gl.multiHost);
 			Assert.Equal("Gost Drugi", Gl.socketManager.partnerNick);
@@ -259,7 +259,7 @@ public class MenuServicesTests : GameTest, IDisposable
 			int matches = GameFixture.server.Matches.Count;
 			partner.Send("INVITE " + email);
 			Assert.Equal("ACCEPT " + email + " Domaćin", partner.Expect("ACCEPT"));
-			Play.Until(() => Gl.activeGame);
+			Play.Until(() => Gl.activeGame && Play.Get<LevelTimer>("Game").enabled);
 			Assert.True(Gl.multiplayer);
 			Assert.False(Gl.multiHost);
 			_endLevelToMultiplayer();
@@ -291,7 +291,7 @@ public class MenuServicesTests : GameTest, IDisposable
 		Assert.InRange(waited.Elapsed.TotalSeconds, 7.5, 10);
 		Assert.True(Play.Shown("Information"));
 		Assert.StartsWith("Nema odgovora.", Play.Message);
-		Assert.False(Gl.activeGame);
+		Assert.Equal("Multiplayer", Play.Screen);
 		mp.Back();
 		Assert.False(Gl.socketManager.connected);
 	}
