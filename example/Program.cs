@@ -63,13 +63,6 @@ public static class Program
 			return;
 		}
 		if (parts.Length < 2) return;
-		// A screen that is hidden or waiting takes no taps.
-		CanvasGroup cg = go.GetComponent<CanvasGroup>();
-		if (cg != null && !(cg.interactable && cg.blocksRaycasts))
-		{
-			Console.WriteLine("? " + parts[0] + " takes no taps now");
-			return;
-		}
 		foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
 		{
 			MethodInfo m = b.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public);
