@@ -1,5 +1,4 @@
 using System;
-using System.Net.Http;
 using System.Reflection;
 using EngineStandIn;
 using UnityEngine;
@@ -9,8 +8,6 @@ using Xunit;
 /// <summary>Signing up, logging in, the menu and the server's errors, through the screens' handlers.</summary>
 public class AccountTests : GameTest
 {
-	static readonly HttpClient _http = new HttpClient();
-
 	public AccountTests(GameFixture fixture) : base(fixture) { }
 
 	/// <summary>The Information popup is up with this caption and message; the player closes it.</summary>
@@ -22,9 +19,6 @@ public class AccountTests : GameTest
 		Play.Get<UIInfo>("UI/Information").Ok();
 		Play.Frames(1);
 	}
-
-	/// <summary>The test's own request to the server stand-in.</summary>
-	static string _server(string query) { return _http.GetStringAsync("http://127.0.0.1:" + GameFixture.httpPort + "/" + query).Result; }
 
 	static string _unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
@@ -118,8 +112,6 @@ public class AccountTests : GameTest
 	public void LogInFillsSessionLivesAndHeaderAndOffersTheEmailNextTime()
 	{
 		string email = Play.NewAccount();
-		string code = _unique("KOD");
-		GameFixture.server.AddCode(code, 3);
 		GameLogic gl = GameLogic.GetInstance();
 		Play.LogIn(email);
 		string firstSession = gl.sessionID;
@@ -127,9 +119,7 @@ public class AccountTests : GameTest
 		Assert.Equal(email, gl.id);
 		_popup("Važno", "Nemate više života");
 		Play.Get<UIMenu>("UI/Menu").ActivateCode();
-		Play.Type("UI/Activation/Code", code);
-		Play.Get<UIActivation>("UI/Activation").Submit();
-		Play.Answered();
+		Play.SubmitCode(_unique("KOD"), 3);
 		_popup("Aktivacija", "3");
 
 		// Back at the start, with values another player left behind.
@@ -207,7 +197,7 @@ public class AccountTests : GameTest
 
 		menu.LogOut();
 		Play.Until(() => Host.quitRequested);
-		Assert.Contains("\"expired\":true", _server("read.score.php?sessionID=" + session));
+		Assert.Contains("\"expired\":true", Play.Server("read.score.php?sessionID=" + session));
 	}
 
 	[Fact]

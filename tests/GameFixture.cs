@@ -128,13 +128,27 @@ public static class Play
 		Frames(2);
 	}
 
+	/// <summary>The test's own request to the server stand-in, as another player's game would send it.</summary>
+	public static string Server(string query)
+	{
+		return _http.GetStringAsync("http://127.0.0.1:" + GameFixture.httpPort + "/" + query).Result;
+	}
+
+	/// <summary>On the Activation screen: a code that the test's own call added, typed and submitted.</summary>
+	public static void SubmitCode(string code, int lives)
+	{
+		GameFixture.server.AddCode(code, lives);
+		Type("UI/Activation/Code", code);
+		Get<UIActivation>("UI/Activation").Submit();
+		Answered();
+	}
+
 	/// <summary>A new account made with the test's own call to the server stand-in; a test user may play with no lives.</summary>
 	public static string NewAccount(bool testUser = false, string password = "lozinka1")
 	{
 		string email = "igrac" + (++_accounts) + "@test.rs";
-		string url = "http://127.0.0.1:" + GameFixture.httpPort + "/user.registration.php?fname=Igrac&lname=Broj" + _accounts
-			+ "&email=" + email + "&password=" + password + "&city=Novi+Sad&phone=0641234567";
-		Assert.Contains("\"status\":true", _http.GetStringAsync(url).Result);
+		Assert.Contains("\"status\":true", Server("user.registration.php?fname=Igrac&lname=Broj" + _accounts
+			+ "&email=" + email + "&password=" + password + "&city=Novi+Sad&phone=0641234567"));
 		if (testUser) GameFixture.server.MarkTestUser(email);
 		return email;
 	}

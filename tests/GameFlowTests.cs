@@ -33,13 +33,9 @@ public class GameFlowTests : GameTest
 	/// <summary>A new account logged in, with lives from a code activated on the Activation screen.</summary>
 	static void _logInWithLives(int lives)
 	{
-		string code = "IGRA-" + (++_codes) + "-" + DateTime.Now.Ticks;
-		GameFixture.server.AddCode(code, lives);
 		Play.LogIn(Play.NewAccount());
 		Play.Get<UIMenu>("UI/Menu").ActivateCode();
-		Play.Type("UI/Activation/Code", code);
-		Play.Get<UIActivation>("UI/Activation").Submit();
-		Play.Answered();
+		Play.SubmitCode("IGRA-" + (++_codes) + "-" + DateTime.Now.Ticks, lives);
 		Play.Get<UIInfo>("UI/Information").Ok();
 		Play.Get<UIActivation>("UI/Activation").Back();
 		Assert.Equal(lives, _gl.playerLives);

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
@@ -13,7 +12,6 @@ using Xunit;
 /// <summary>Code activation, top scores and multiplayer: the menu's services that talk to the server and the relay.</summary>
 public class MenuServicesTests : GameTest, IDisposable
 {
-	static readonly HttpClient _http = new HttpClient();
 	static int _partners;
 	readonly TextWriter _stderr = Console.Error;
 	readonly StringWriter _log = new StringWriter();
@@ -27,25 +25,11 @@ public class MenuServicesTests : GameTest, IDisposable
 		Dispose();
 	}
 
-	static string _get(string pathAndQuery)
-	{
-		return _http.GetStringAsync("http://127.0.0.1:" + GameFixture.httpPort + "/" + pathAndQuery).Result;
-	}
-
 	static GameLogic Gl { get { return GameLogic.GetInstance(); } }
 
 	static UIMenu Menu { get { return Play.Get<UIMenu>("UI/Menu"); } }
 
 	static bool Interactable(string path) { return Play.Get<Selectable>(path).interactable; }
-
-	/// <summary>On the Activation screen: a code that the test's own call added, typed and submitted.</summary>
-	static void _submitCode(string code, int lives)
-	{
-		GameFixture.server.AddCode(code, lives);
-		Play.Type("UI/Activation/Code", code);
-		Play.Get<UIActivation>("UI/Activation").Submit();
-		Play.Answered();
-	}
 
 	[Fact]
 	public void ActivatingAGoodCodeGivesItsLivesAndEnablesStart()
@@ -57,7 +41,7 @@ public class MenuServicesTests : GameTest, IDisposable
 		Play.Frames(1);
 		Assert.Equal("Activation", Play.Screen);
 
-		_submitCode("KOD-DOBAR-1", 3);
+		Play.SubmitCode("KOD-DOBAR-1", 3);
 		Assert.Equal(3, Gl.playerLives);
 		Assert.Equal("3", Play.Text("UI/Header/Lives"));
 		Assert.Equal("Kod je prihvaćen. Broj života: 3", Play.Message);
@@ -97,10 +81,10 @@ public class MenuServicesTests : GameTest, IDisposable
 	static string _otherPlayerScored(int score)
 	{
 		string email = Play.NewAccount();
-		string login = _get("user.login.php?email=" + email + "&password=lozinka1");
+		string login = Play.Server("user.login.php?email=" + email + "&password=lozinka1");
 		string session = SimpleJSON.JSONNode.Parse(login)["sessionID"].Value;
 		const int q = 12345;
-		Assert.Contains("\"status\":true", _get("write.score.php?sessionID=" + session + "&score=" + score + "&e_id=" + (score ^ q) + "&q=" + q));
+		Assert.Contains("\"status\":true", Play.Server("write.score.php?sessionID=" + session + "&score=" + score + "&e_id=" + (score ^ q) + "&q=" + q));
 		return "Igrac Broj" + email.Substring(5, email.IndexOf('@') - 5);
 	}
 
@@ -113,7 +97,7 @@ public class MenuServicesTests : GameTest, IDisposable
 		string email = Play.NewAccount();
 		Play.LogIn(email);
 		Menu.ActivateCode();
-		_submitCode("KOD-TOP-1", 2);
+		Play.SubmitCode("KOD-TOP-1", 2);
 		Play.Get<UIActivation>("UI/Activation").Back();
 		Play.StartGame();
 		Gl.AddToScore(7);
@@ -154,7 +138,7 @@ public class MenuServicesTests : GameTest, IDisposable
 
 		// A session the server ended: back to Landing with the notice.
 		Play.Get<UITopScores>("UI/TopScores").Back();
-		_get("logout.php?sessionID=" + Gl.sessionID);
+		Play.Server("logout.php?sessionID=" + Gl.sessionID);
 		Menu.TopScores();
 		Play.Answered();
 		Assert.Equal("Landing", Play.Screen);
