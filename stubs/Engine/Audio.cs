@@ -2,22 +2,12 @@
 // There is no sound device here; the objects only keep their state.
 public class AudioObject
 {
-	bool _paused, _stopped;
-
-	public AudioObject(string audioID, float volume)
-	{
-		this.audioID = audioID;
-		this.volume = volume;
-	}
-
-	public string audioID { get; private set; }
-	public float volume { get; private set; }
+	bool _paused;
 
 	public bool IsPaused() { return _paused; }
-	public bool IsPlaying() { return !_paused && !_stopped; }
 	public void Pause() { _paused = true; }
-	public void Play() { _paused = false; _stopped = false; }
-	public void Stop() { _stopped = true; }
+	public void Play() { _paused = false; }
+	public void Stop() { _paused = false; }
 }
 
 public static class AudioController
@@ -30,6 +20,6 @@ public static class AudioController
 	public static AudioObject Play(string audioID, float volume)
 	{
 		lastPlayed = audioID;
-		return new AudioObject(audioID, volume);
+		return new AudioObject();
 	}
 }

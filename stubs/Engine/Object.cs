@@ -193,8 +193,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return _parent; } set { SetParent(value); } }
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
-		public int childCount { get { return _children.Count; } }
-		public Transform GetChild(int index) { return _children[index]; }
 
 		/// <summary>The parent's position plus the local one (rotation and scale of parents are not applied).</summary>
 		public Vector3 position

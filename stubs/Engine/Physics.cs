@@ -8,17 +8,16 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic, freezeRotation, useGravity = true;
-		public Vector3 velocity, angularVelocity;
-		/// <summary>Sums of the forces and torques given since the body was made.</summary>
-		public Vector3 force, torque;
-		bool _sleeping;
+		public Vector3 velocity;
+		/// <summary>Sum of the forces given since the body was made.</summary>
+		public Vector3 force;
 
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-		public void AddForce(Vector3 f) { force = force + f; _sleeping = false; }
-		public void AddTorque(float x, float y, float z) { torque = torque + new Vector3(x, y, z); }
-		public bool IsSleeping() { return _sleeping; }
-		public void Sleep() { _sleeping = true; }
-		public void WakeUp() { _sleeping = false; }
+		public void AddForce(Vector3 f) { force = force + f; }
+		public void AddTorque(float x, float y, float z) { }
+		/// <summary>No simulation puts a body to sleep.</summary>
+		public bool IsSleeping() { return false; }
+		public void WakeUp() { }
 	}
 
 	public class Collider : Component
@@ -35,17 +34,13 @@ namespace UnityEngine
 		public Vector3 center;
 	}
 
-	public class BoxCollider : Collider
-	{
-		public Vector3 size = Vector3.one;
-	}
+	public class BoxCollider : Collider { }
 
 	public class Mesh : Object { }
 
 	public class MeshCollider : Collider
 	{
 		public bool smoothSphereCollisions;
-		public Mesh sharedMesh;
 	}
 
 	public class Collision
@@ -64,8 +59,6 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point;
-		public float distance;
 		public Collider collider;
 
 		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
@@ -91,8 +84,6 @@ namespace UnityEngine
 				if (d < 0 || d > best) continue;
 				best = d;
 				hitInfo.collider = s;
-				hitInfo.distance = d;
-				hitInfo.point = ray.origin + ray.direction * d;
 			}
 			return hitInfo.collider != null;
 		}
@@ -136,9 +127,8 @@ namespace UnityEngine
 	public class InteractiveCloth : Behaviour
 	{
 		public bool useGravity = true;
-		public Collider attachedCollider;
 
-		public void AttachToCollider(Collider collider) { attachedCollider = collider; }
+		public void AttachToCollider(Collider collider) { }
 	}
 
 	public class CanvasGroup : Component

@@ -50,12 +50,10 @@ namespace UnityEngine
 		public static bool showCursor { get; set; } = true;
 	}
 
+	/// <summary>No renderer here: a quality level changes nothing.</summary>
 	public static class QualitySettings
 	{
-		static int _level = 1;
-
-		public static void SetQualityLevel(int index) { _level = index; }
-		public static int GetQualityLevel() { return _level; }
+		public static void SetQualityLevel(int index) { }
 	}
 
 	/// <summary>Kept in memory for the run.</summary>
@@ -67,7 +65,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { _values[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { object v; return _values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { object v; return _values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
-		public static bool HasKey(string key) { return _values.ContainsKey(key); }
 	}
 
 	public static class Resources

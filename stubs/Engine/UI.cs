@@ -59,11 +59,10 @@ namespace UnityEngine.EventSystems
 	{
 		public static EventSystem current { get; set; }
 
-		public GameObject currentSelectedGameObject { get; private set; }
-
 		void Awake() { current = this; }
 
-		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+		/// <summary>Nothing is drawn here, so a selection shows nowhere.</summary>
+		public void SetSelectedGameObject(GameObject selected) { }
 	}
 
 	public class BaseEventData
