@@ -101,12 +101,7 @@ public class MenuServicesTests : GameTest, IDisposable
 		Play.Get<UIActivation>("UI/Activation").Back();
 		Play.StartGame();
 		Gl.AddToScore(7);
-		Play.Get<LevelTimer>("Game").ResetTimer(0);
-		Play.Until(() => Play.Screen == "EndGame");
-		Play.Answered();
-		Play.Get<UIEndGame>("UI/EndGame").Menu();
-		Play.Frames(1);
-		Assert.Equal("Menu", Play.Screen);
+		_endLevelTo("Menu");
 
 		Menu.TopScores();
 		Assert.Contains("read.score.php?sessionID=" + Gl.sessionID + "&type=HIGHSCORES", _log.ToString());
@@ -197,14 +192,15 @@ public class MenuServicesTests : GameTest, IDisposable
 		return mp;
 	}
 
-	static void _endLevelToMultiplayer()
+	/// <summary>The level runs out, its end screen is answered, and the end screen's Menu shows this screen.</summary>
+	static void _endLevelTo(string screen)
 	{
 		Play.Get<LevelTimer>("Game").ResetTimer(0);
 		Play.Until(() => Play.Screen == "EndGame");
 		Play.Answered();
 		Play.Get<UIEndGame>("UI/EndGame").Menu();
 		Play.Frames(1);
-		Assert.Equal("Multiplayer", Play.Screen);
+		Assert.Equal(screen, Play.Screen);
 	}
 
 	[Fact]
@@ -235,7 +231,7 @@ public class MenuServicesTests : GameTest, IDisposable
 			Play.Until(() => Play.Text("UI/MultiScore/label_guest") == "Gost Drugi: 5");
 			Assert.Equal("Domaćin: 2", Play.Text("UI/MultiScore/label_host"));
 
-			_endLevelToMultiplayer();
+			_endLevelTo("Multiplayer");
 			Assert.Contains(GameFixture.server.Matches, m => m[0] == email && m[1] == partner.email);
 			partner.Expect("LEAVE");
 
@@ -246,7 +242,7 @@ public class MenuServicesTests : GameTest, IDisposable
 			Play.Until(() => Gl.activeGame && Play.Get<LevelTimer>("Game").enabled);
 			Assert.True(Gl.multiplayer);
 			Assert.False(Gl.multiHost);
-			_endLevelToMultiplayer();
+			_endLevelTo("Multiplayer");
 			partner.Expect("LEAVE");
 			Assert.Equal(matches, GameFixture.server.Matches.Count);
 		}
