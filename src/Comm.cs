@@ -150,7 +150,7 @@ public class Comm : MonoBehaviour {
 		_initStatus(req, RequestClass.ActivateCode);
 		string url = URL + "code.check.php";
         url += "?sessionID=" + sessionID;
-		url += "&code=" + code;
+		url += "&code=" + WWW.EscapeURL(code);
         Debug.Log("URL: " + url);
         _req = new WWW (url);
 	}

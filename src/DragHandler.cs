@@ -44,6 +44,7 @@ public class DragHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                         {
                             BallLauncher.GetInstance().ReuseGrabbedBall(goBall);
                             _start = evt.position;
+                            _lastEvtPosition = evt.position;
                         }
                         _grabTime = Time.time;
                         return;
@@ -57,7 +58,7 @@ public class DragHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     void Update() {
         if (_fDrag) {
             if (Time.time - _grabTime >= _ballTimeLimit)
-                _breakDrag(_start);
+                _breakDrag(_lastEvtPosition);
         }
     }
 

@@ -69,10 +69,14 @@ public class LEDRenderer : MonoBehaviour
 
     public void RenderTime()
     {
-        // A null or unparsable saved state gives 0; the saved time string holds a colon, so it
-        // never parses and shows as 00:00.
-        int c; int.TryParse(_savedStates[0], out c);
-        RenderTime(c);
+        // A null saved state gives 0; the saved time string is mm:ss, read back as minutes and seconds.
+        int mm = 0, ss = 0;
+        if (_savedStates[0] != null)
+        {
+            string[] mmss = _savedStates[0].Split(':');
+            int.TryParse(mmss[0], out mm); int.TryParse(mmss[1], out ss);
+        }
+        RenderTime(mm * 60 + ss);
     }
 
     /// <summary>

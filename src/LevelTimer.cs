@@ -24,6 +24,11 @@ public class LevelTimer : MonoBehaviour
         // TimeEx.Time is floored, so a reset mid-second can make the first second shorter.
         _timeCurrent = _timeStart = Mathf.FloorToInt(TimeEx.Time);
         _buzzer = _countdown = false;
+        if (_audio != null)
+        {
+            _audio.Stop();
+            _audio = null;
+        }
     }
 
     void Update()

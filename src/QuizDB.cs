@@ -80,7 +80,7 @@ public class QuizDB
 		_storeItem ("Kako se zove naš reprezentativac na poziciji centra Štimac?","Vladimir","Đorđe","Milan","Nemanja");
 		_storeItem ("Kako se zove naš reprezentativac na poziciji plejmejkera Marković?","Stefan","Vladimir","Đorđe","Milan");
 		_storeItem ("Kako se zove naš reprezentativac na poziciji plejmejkera Teodosić?","Miloš","Stefan","Vladimir","Đorđe");
-		_storeItem ("Kako se zove naš reprezentativac na poziciji plejmejkera Jović?","Stefan","Miloš","Stefan","Vladimir");
+		_storeItem ("Kako se zove naš reprezentativac na poziciji plejmejkera Jović?","Stefan","Miloš","Đorđe","Vladimir");
 		_storeItem ("Kako se zove naš reprezentativac na poziciji plejmejkera Micić?","Vasilije","Stefan","Miloš","Lazar");
 		_storeItem ("Kako se zove naš reprezentativac na poziciji centra Krstić?","Nenad","Vasilije","Stefan","Miloš");
 		_storeItem ("Kako se zove naš reprezentativac na poziciji beka Bogdanović?","Bogdan","Nenad","Vasilije","Stefan");
@@ -103,7 +103,7 @@ public class QuizDB
 		_storeItem ("Koji je broj na leđima najčešće u reprezentaciji nosio Vladimir Štimac?","petnaest","devet","trinaest","deset");
 		_storeItem ("Koji je broj na leđima najčešće u reprezentaciji nosio Stefan Marković?","devet","osam","sedam","deset");
 		//========================================================================
-		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Jugoslavije na Evropskom prvenstvu 1947. godine?","trinaesto","šesto","peto","šesto");
+		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Jugoslavije na Evropskom prvenstvu 1947. godine?","trinaesto","šesto","peto","deseto");
 		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Jugoslavije na Evropskom prvenstvu 1953. godine?","šesto","osmo","deveto","deseto");
 		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Jugoslavije na Evropskom prvenstvu 1955. godine?","osmo","šesto","prvo","drugo");
 		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Jugoslavije na Evropskom prvenstvu 1957. godine?","šesto","deveto","sedmo","deseto");
@@ -151,7 +151,7 @@ public class QuizDB
 		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Srbije na Svetskom prvenstvu 2010. godine?","četvrto","drugo","peto","šesto");
 		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Srbije na Svetskom prvenstvu 2014. godine?","drugo","šesto","deveto","deseto");
 
-		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Jugoslavije na Olimpijskim igrama 1960. godine?","šesto","sedmo","sedmo","deseto");
+		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Jugoslavije na Olimpijskim igrama 1960. godine?","šesto","sedmo","deveto","deseto");
 		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Jugoslavije na Olimpijskim igrama 1964. godine?","sedmo","drugo","peto","šesto");
 		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Jugoslavije na Olimpijskim igrama 1968. godine?","drugo","peto","deveto","deseto");
 		_storeItem ("Koje je mesto zauzela košarkaška reprezentacija Jugoslavije na Olimpijskim igrama 1972. godine?","peto","drugo","sedmo","deseto");
@@ -211,7 +211,7 @@ public class QuizDB
 		_storeItem ("U kom gradu je rođen košarkaš Ivo Daneu?","Maribor","Prijepolje","Užice","Zadar");
 		_storeItem ("U kom gradu je rođen košarkaš Krešimir Ćosić?","Zagreb","Maribor","Split","Beograd");
 		_storeItem ("U kom gradu je rođen košarkaš Nikola Plećaš?","Zadar","Zagreb","Pančevo","Mostar");
-		_storeItem ("U kom gradu je rođen košarkaš Ljubodrag Simonović?","Vrnjačka banja","Zadar","Užice","Zadar");
+		_storeItem ("U kom gradu je rođen košarkaš Ljubodrag Simonović?","Vrnjačka banja","Zadar","Užice","Mostar");
 		_storeItem ("U kom gradu je rođen košarkaš Damir Šolman?","Zagreb","Vrnjačka banja","Split","Beograd");
 		_storeItem ("U kom gradu je rođen košarkaš Zoran Slavnić?","Beograd","Zagreb","Pančevo","Mostar");
 		_storeItem ("U kom gradu je rođen košarkaš Dragan Kićanović?","Čačak","Beograd","Užice","Zadar");
@@ -525,9 +525,8 @@ public class QuizDB
 				// it with InitState also fixes this order, and like other Unity API calls it
 				// belongs on the main thread.
 				if(UnityEngine.Random.value < 0.5f) {
-					// With int arguments Random.Range excludes the upper bound, so r is 0, 1 or 2.
-					// Slot 3 moves only when it is the i % 4 side of a swap.
-					int r = UnityEngine.Random.Range(0,3);
+					// With int arguments Random.Range excludes the upper bound, so r is 0, 1, 2 or 3.
+					int r = UnityEngine.Random.Range(0,4);
 					string temp = list[r];
 					list[r] = list[i % 4];
 					list[i % 4] = temp;

@@ -228,11 +228,11 @@ public class UITopScores : UICommScreen {
     hsList = null;
 
     int prev;
-    // An empty list returns here, before the player row and the expiry check.
+    // An empty list fills no row; the player row and the expiry check still follow.
     try {
       prev = score[0];
     } catch (Exception) {
-      return;
+      prev = 0;
     }
 
     // Dense ranking: tied scores share a number, and the next lower score takes the next number.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -263,6 +262,14 @@ public class GameFlowTests : GameTest
 	[Fact]
 	public void Quiz_RightAnswerAddsFallingPointsThenLevelsTwoToFour()
 	{
+		// Every question offers four different answers, so the one that reads right is the right one.
+		QuizDB db = new QuizDB();
+		for (int i = 0; i < db.GetCount(); i++)
+		{
+			QuizDB.QuizItem item = db.GetItem(i);
+			Assert.Equal(4, new[] { item.answer1, item.answer2, item.answer3, item.answer4 }.Distinct().Count());
+		}
+
 		Play.LogIn(Play.NewAccount(testUser: true));
 		Play.StartGame();
 		_endLevel(35);
@@ -276,8 +283,6 @@ public class GameFlowTests : GameTest
 		string[] answers = _answers();
 		string right = _rightAnswer(answers);
 		int index = Array.IndexOf(answers, right);
-		if (Array.LastIndexOf(answers, right) != index)  // two answers read the same: only the quiz knows which is right
-			index = (int)typeof(UIQuiz).GetField("_correctAnswer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(quiz);
 		int knob = _knob();
 		quiz.AnswerQuiz(index);
 		int points = _gl.GetScore() - 35;
@@ -302,9 +307,12 @@ public class GameFlowTests : GameTest
 		Transform camera = Play.Get<Transform>("Camera");
 		Assert.Equal(-1.5f, camera.localPosition.z);
 
-		// Level 3 moves the camera back, level 4 sets the hoop moving.
+		// Level 3 moves the camera back, level 4 sets the hoop moving; the LED keeps the time it showed.
 		HoopMover hoop = Play.Get<HoopMover>("Scene/Hoop");
+		Play.Frames(1);
+		string time = _led("Time", 5);
 		_gl.AdvanceLevel();
+		Assert.Equal(time, _led("Time", 5));
 		Assert.Equal("0,3", _led("Level", 2));
 		Assert.Equal(-2.5f, camera.localPosition.z);
 		Assert.False(hoop.enabled);

@@ -99,7 +99,8 @@ public class ScoringTests : GameTest
 	[Fact]
 	public void DraggingARolledInBallUpAndReleasingLaunchesIt()
 	{
-		GameObject ball = _startGame()[0];
+		GameObject[] balls = _startGame();
+		GameObject ball = balls[0];
 		_rollIn(ball, 0);
 		Rigidbody body = ball.rigidbody;
 
@@ -117,6 +118,15 @@ public class ScoringTests : GameTest
 		Assert.True(body.force.y > 0 && body.force.z > 0, "no upward and forward force");
 		Assert.Equal("Throw", AudioController.lastPlayed);
 		Assert.True(ball.GetComponent<BallCollision>().thrown);
+
+		// Held past the 0.3 s limit, a ball goes as if released where the drag last was.
+		float t = Time.time;
+		Play.Until(() => Time.time - t > 0.6f);
+		_rollIn(balls[1], 0);
+		_grab(balls[1]);
+		drag.OnDrag(_at(p + new Vector2(0, 300)));
+		Play.Until(() => !balls[1].rigidbody.isKinematic, 1);
+		Assert.Equal(body.force, balls[1].rigidbody.force);
 	}
 
 	[Fact]
