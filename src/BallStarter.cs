@@ -9,6 +9,6 @@ public class BallStarter : MonoBehaviour {
     }
 
     float _getDegAngle() {
-        return (Random.Range(0.0f, (float)System.Math.PI) * 180.0f);
+        return (Random.Range(0.0f, Mathf.PI) * 180.0f);
     }
 }

@@ -284,8 +284,8 @@ public class GameLogic : MonoBehaviour
         tr.Find("Quiz").GetComponent<Image>().enabled = won;
         tr.Find("image").GetComponent<Image>().enabled = won;
 
-        (tr.Find("Menu").transform as RectTransform).anchoredPosition = new Vector2(won ? -78f : -45f, -18f);
-        (tr.Find("Restart").transform as RectTransform).anchoredPosition = new Vector2(won ? 75f : 43f, -18f);
+        (tr.Find("Menu") as RectTransform).anchoredPosition = new Vector2(won ? -78f : -45f, -18f);
+        (tr.Find("Restart") as RectTransform).anchoredPosition = new Vector2(won ? 75f : 43f, -18f);
 
         // Only a loss uploads here; a win leads on to the next level or the quiz.
         if (!won)

@@ -223,7 +223,7 @@ public class UIQuiz : UIScreen {
 	  if (flag) {
 	    rt.anchoredPosition = ((RectTransform)_getQ(_correctAnswer)).anchoredPosition;
 	  }
-    ((Image)rt.GetComponent<Image>()).enabled = flag;
+    rt.GetComponent<Image>().enabled = flag;
 	}
 
 	private void _setIncorrect(int index, bool flag) {
@@ -231,6 +231,6 @@ public class UIQuiz : UIScreen {
 	  if (flag) {
 	    rt.anchoredPosition = ((RectTransform)_getQ(index)).anchoredPosition;
 	  }
-    ((Image)rt.GetComponent<Image>()).enabled = flag;
+    rt.GetComponent<Image>().enabled = flag;
 	}
 }

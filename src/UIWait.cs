@@ -20,7 +20,7 @@ public class UIWait : UIScreen {
 	void Awake () {
     _ui = UIGeneral.GetInstance();
     _game = GameObject.Find("Game");
-    _mastercg = ((Component)transform).GetComponent<CanvasGroup>();
+    _mastercg = transform.GetComponent<CanvasGroup>();
     _dialogcg = transform.FindChild("Dialog").GetComponent<CanvasGroup>();
     _ball = (RectTransform)transform.FindChild("Dialog/Ball");
     _shadow = transform.FindChild("Dialog/shadow").GetComponent<Image>();
