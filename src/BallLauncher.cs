@@ -39,8 +39,7 @@ public class BallLauncher : MonoBehaviour {
 	}
 	
 	bool _isSafeInterval() {
-		bool bRet = (Time.fixedTime - _nLastTime) >= _minimumTime;
-		return bRet;
+		return (Time.fixedTime - _nLastTime) >= _minimumTime;
 	}
 
 	public bool ReuseGrabbedBall (GameObject grabbedBall) {
@@ -56,9 +55,7 @@ public class BallLauncher : MonoBehaviour {
 	}
 
 	public bool CreateBall(BallType type, Vector3 placement) {
-		GameObject prefab = null;
-		string prefabPath = string.Empty;
-		prefab = _prefabs [(int)type];
+		GameObject prefab = _prefabs [(int)type];
 		if (prefab != null) {
 			GameObject ball = Instantiate (prefab, Vector3.zero, Quaternion.identity) as GameObject;
             ball.transform.localPosition = (placement == Vector3.zero ? _dropOrigin : placement);
@@ -83,7 +80,6 @@ public class BallLauncher : MonoBehaviour {
 	public bool LaunchBall(Vector2 normalizedOffset) {
 		if (_ball == null)
 			return false;
-		float t;
 		bool bRetVal = false;
 		if (_isSafeInterval()) {
 			Screen.showCursor = true;

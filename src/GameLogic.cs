@@ -246,11 +246,10 @@ public class GameLogic : MonoBehaviour
     {
         _active = false;
 
-        UIGeneral mgr = _ui;
-        CanvasGroup cg = mgr.GetCG(UIScreenEnum.EndGame);
+        CanvasGroup cg = _ui.GetCG(UIScreenEnum.EndGame);
         Transform tr = cg.transform;
 
-        mgr.ShowScreen(UIScreenEnum.EndGame);
+        _ui.ShowScreen(UIScreenEnum.EndGame);
 
         // The win is judged against the current level's target; the shown next goal comes from the
         // following level.

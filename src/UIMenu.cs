@@ -113,14 +113,13 @@ public class UIMenu : UICommScreen
 	private void _makeAndroidMenuVariation()
 	{
 		//choose corrent button text
-		Text tmp = transform.FindChild("LogOut/label").GetComponent<Text>();
-		// The Multiplayer button is hidden and the rest close up, spaced about 63–66 units apart.
-		tmp.text = "IZLAZ";
+		transform.FindChild("LogOut/label").GetComponent<Text>().text = "IZLAZ";
 
 		//hide inappropriate menu items
 		transform.FindChild("Multiplayer").gameObject.SetActive(false);
 
 		// move selected buttons/options up
+		// The Multiplayer button is hidden and the rest close up, spaced about 63–66 units apart.
 		_setYOfRect(transform.FindChild("CodeActivation"), 176f);
 		_setYOfRect(transform.FindChild("StartGame"), 110f);
 		_setYOfRect(transform.FindChild("TopScores"), 44f);

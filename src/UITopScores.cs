@@ -238,16 +238,14 @@ public class UITopScores : UICommScreen {
     // Dense ranking: tied scores share a number, and the next lower score takes the next number.
     // For example, 90, 90, 80 gives 1, 1, 2. Filling stops once the rank reaches ITEMS.
     int index = 1;
-    int count;
     for (i = 0; i < name.Count; i++) {
       if (i > 0 && score[i] < prev) {
         index++;
       }
       prev = score[i];
 
-      count = index;
-      _feedListItemField(i, count.ToString(), name[i], score[i].ToString());
-      if (count == ITEMS) {
+      _feedListItemField(i, index.ToString(), name[i], score[i].ToString());
+      if (index == ITEMS) {
         break;
       }
     }
