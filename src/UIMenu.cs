@@ -34,7 +34,7 @@ public class UIMenu : UICommScreen
 		GameLogic.GetInstance().ShowHideHeaderIcons(true, true);
 		// Start is only clickable while GameLogic allows play.
 		transform.FindChild("StartGame").GetComponent<Button>().interactable = GameLogic.GetInstance().IsGameplayPossible();
-		transform.FindChild("Version").GetComponent<Text>().text = "v1.2 (r22)";
+		transform.FindChild("Version").GetComponent<Text>().text = GameLogic.VERSION;
 
 		// With zero lives, a notice pops up over the menu every time it opens.
 		if (GameLogic.GetInstance().playerLives == 0)
