@@ -3,7 +3,7 @@ using UnityEngine;
 public class HoopMover : MonoBehaviour
 {
     private float _angle;
-    private Vector3 _v;
+    private Vector3 _startPosition;
     private InteractiveCloth _cloth;
 
     [SerializeField]
@@ -22,7 +22,7 @@ public class HoopMover : MonoBehaviour
     void OnEnable()
     {
         _angle = 0;
-        _v = transform.localPosition;
+        _startPosition = transform.localPosition;
 
         _cloth = GameLogic.GetInstance().FindHoopNet().GetComponent<InteractiveCloth>();
         _cloth.enabled = false;
@@ -57,7 +57,7 @@ public class HoopMover : MonoBehaviour
         // Sways along x with an amplitude of 0.36 around the local origin, not around the starting
         // x; y and z are kept.
         float f = 0.36f * Mathf.Sin(_angle);
-        transform.localPosition = new Vector3(f, _v.y, _v.z);
+        transform.localPosition = new Vector3(f, _startPosition.y, _startPosition.z);
 
         _fixClothAndCollider();
 
@@ -72,7 +72,7 @@ public class HoopMover : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-        transform.localPosition = _v;
+        transform.localPosition = _startPosition;
         _fixClothAndCollider();
     }
 
@@ -84,7 +84,7 @@ public class HoopMover : MonoBehaviour
     {
         if (_cloth == null) return;
         _cloth.useGravity = false;
-        _cloth.transform.position = new Vector3(transform.position.x, _v.y, _v.z);
+        _cloth.transform.position = new Vector3(transform.position.x, _startPosition.y, _startPosition.z);
         _cloth.AttachToCollider(_hoopCollider);
         _cloth.useGravity = true;
     }

@@ -107,7 +107,7 @@ public class UIGeneral : MonoBehaviour
 	private void _showHide(CanvasGroup cg, bool flag, bool xfade = true)
 	{
 		// The header never blocks raycasts, so taps pass through it to the screen below.
-		bool unintFlag = cg.name != UIScreenEnum.Header.ToString();
+		bool canBlockRaycasts = cg.name != UIScreenEnum.Header.ToString();
 
 		cg.gameObject.GetComponent<UIAnimator>().target = flag ? 1.0f : 0.0f;
 		if (!xfade)
@@ -115,7 +115,7 @@ public class UIGeneral : MonoBehaviour
 			cg.alpha = flag ? 1.0f : 0.0f;
 		}
 		cg.interactable = flag;
-		cg.blocksRaycasts = flag && unintFlag;
+		cg.blocksRaycasts = flag && canBlockRaycasts;
 
 		// Shown/Hidden run on every visibility change. Overlays therefore trigger their own hooks
 		// too.

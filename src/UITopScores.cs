@@ -74,9 +74,9 @@ public class UITopScores : UICommScreen {
   /// </summary>
   public static void SelectDefaultType(Comm.ScoreListType defaultType) {
     _instance._currentType = defaultType;
-    bool sp = _instance._currentType == Comm.ScoreListType.Highscores;
-    _instance._getTabToggle(1).isOn = sp;
-    if (!sp) {
+    bool isHighscores = _instance._currentType == Comm.ScoreListType.Highscores;
+    _instance._getTabToggle(1).isOn = isHighscores;
+    if (!isHighscores) {
       for (int i = 0; i < 3; i++) {
         _instance._getTypeToggle(i).isOn = (i == (int)defaultType);
       }
@@ -260,14 +260,14 @@ public class UITopScores : UICommScreen {
       } else if (pos <= ITEMS) {
         // Places the row by the player's position in the returned order, which can differ from
         // rank when scores tie. Falls back to rank if the id is absent.
-        int fakePos = pos;
+        int listPos = pos;
         for (i = 0; i < name.Count; i++) {
           if (pid == id[i]) {
-            fakePos = i + 1;
+            listPos = i + 1;
             break;
           }
         }
-        _playerEntry.anchoredPosition = new Vector2(_playerEntry.anchoredPosition.x, OFFSET - GAP * fakePos);
+        _playerEntry.anchoredPosition = new Vector2(_playerEntry.anchoredPosition.x, OFFSET - GAP * listPos);
       }
 
       // A rank of 0 or less shows "-".

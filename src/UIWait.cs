@@ -14,7 +14,7 @@ public class UIWait : UIScreen {
   private CanvasGroup _dialogcg;
   private RectTransform _ball;
   private Image _shadow;
-	private float _c;
+	private float _animTime;
 	private float _delay;
 
 	void Awake () {
@@ -31,7 +31,7 @@ public class UIWait : UIScreen {
 	}
 
   public override void Shown() {
-		_c = 1;
+		_animTime = 1;
 		_delay = UIWait.DELAY;
 		// Hidden until the delay ends, so short waits never show the dialog.
 		_dialogcg.alpha = 0;
@@ -48,22 +48,22 @@ public class UIWait : UIScreen {
 				}
 				// value runs 0..1 and repeats every π/4 s. At 0 the ball is at y -50 with shadow
 				// alpha 0.65. At 1 it is at y 70 with alpha 0.12.
-				float value = Mathf.Abs(Mathf.Sin(UIWait.FACTOR * _c));
+				float value = Mathf.Abs(Mathf.Sin(UIWait.FACTOR * _animTime));
 				Color c = _shadow.color;
 				c.a = 0.12f + 0.53f * (1 - value);
 				_shadow.color = c;
 				_ball.anchoredPosition = new Vector2(_ball.anchoredPosition.x, -50 + 120 * value);
 				RectTransform dlg = (RectTransform) _dialogcg.transform;
-				dlg.anchoredPosition = new Vector2(30 * Mathf.Cos(UIWait.FACTOR * _c), dlg.anchoredPosition.y);
+				dlg.anchoredPosition = new Vector2(30 * Mathf.Cos(UIWait.FACTOR * _animTime), dlg.anchoredPosition.y);
 				// Near the floor tan approaches 0, so sx grows and clamps to 2.2, giving 2.2 by
 				// about 1.82. Elsewhere the scale is 2 by 2, so x times y stays 4.
-				float sx = 1/(Mathf.Abs(Mathf.Tan(UIWait.FACTOR * _c) * 8));
+				float sx = 1/(Mathf.Abs(Mathf.Tan(UIWait.FACTOR * _animTime) * 8));
 				_ball.localScale = new Vector3(Mathf.Clamp(sx, 2, 2.2f), 4/Mathf.Clamp(sx, 2, 2.2f), 1);
 				// Bounce sound near the floor.
 				if (value < 0.05f) {
 				  AudioController.Play("Floor3", 0.5f);
 				}
-				_c += Time.deltaTime;
+				_animTime += Time.deltaTime;
 			}
 		}
 	}
